@@ -119,12 +119,18 @@ public class Game
             info.Invoke(component, null);
     }
 
+    static string Position(GameObject go)
+    {
+        Vector3 p = go.transform.position;
+        return "(" + p.x + ", " + p.y + ", " + p.z + ")";
+    }
+
     void Print()
     {
         output.WriteLine("screen " + Screen.width + "x" + Screen.height);
         foreach (GUI.Control control in GUI.drawn)
             output.WriteLine("  " + control);
-        output.WriteLine("active: " + string.Join(", ", GameObject.all.Where(go => go.active).Select(go => go.name)));
+        output.WriteLine("active: " + string.Join(", ", GameObject.all.Where(go => go.active).Select(go => go.name + " " + Position(go))));
         foreach (AudioSource source in Components(true).OfType<AudioSource>().Where(s => s.isPlaying))
             output.WriteLine("playing: " + source.clip.name + " at volume " + source.volume);
     }

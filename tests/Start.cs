@@ -55,7 +55,7 @@ public class StartTests : Start
         foreach (string drawn in new[] {
             "\"CANYON RACES\" BigLett", "Button (141, 138, 108, 35) \"Buy now!\"", "Welcome to the competition!",
             "\"BEST RESULTS\"", "\"SETTINGS\"", "Box (647, 256, 18, 18) \"2\"", "\"Choosen car McLaren MP4\"",
-            "\"Ace\" IntText", "\"Proc\" NudeText", "\"HELP\"", "\"New Game\"", "\"Resume\"", "\"Quit\"",
+            "\"Ace\" IntText:", "\"Proc\" NudeText:", "\"HELP\"", "\"New Game\"", "\"Resume\"", "\"Quit\"",
             "playing: bgr_music at volume 0.1" })
             Assert.Contains(drawn, screen);
     }

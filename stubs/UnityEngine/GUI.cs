@@ -1,5 +1,6 @@
 // A plain stand-in for the Unity engine: immediate-mode GUI, events, input, screen, time and application.
-// Nothing is rendered; while the event is Repaint, each control drawn is recorded in GUI.drawn.
+// Nothing is rendered; while the event is Repaint, each control drawn is recorded in GUI.drawn, with its
+// style's name and font size.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -56,7 +57,7 @@ namespace UnityEngine
             nextControlName = "";
             Event e = Event.current;
             if (e.type == EventType.Repaint && rect.Overlaps(group))
-                drawn.Add(new Control { kind = kind, rect = rect, text = text, style = style != null ? style.name : kind.ToLowerInvariant() });
+                drawn.Add(new Control { kind = kind, rect = rect, text = text, style = style != null ? style.name + ":" + style.fontSize : kind.ToLowerInvariant() });
             return e.type == EventType.MouseDown && rect.Contains(e.mousePosition) && group.Contains(e.mousePosition);
         }
 

@@ -92,6 +92,7 @@ public class Game
 
     void Frame(params Event[] events)
     {
+        Time.time += 1f / 60f;
         foreach (Component component in Components(true))
             Call(component, "Update");
         foreach (Event e in events.Prepend(new Event { type = EventType.Layout }).Append(new Event { type = EventType.Repaint })) {
@@ -101,7 +102,6 @@ public class Game
             foreach (Component component in Components(true))
                 Call(component, "OnGUI");
         }
-        Time.time += 1f / 60f;
         if (Application.openedURL != null)
             output.WriteLine("open " + Application.openedURL);
         Application.openedURL = null;

@@ -24,10 +24,15 @@ public abstract class Start : IDisposable
     // Starts the game on the first call; returns what the example printed for these input lines.
     protected string Run(params string[] lines)
     {
+        return Frames(30, lines);
+    }
+
+    protected string Frames(int frames, params string[] lines)
+    {
         output.GetStringBuilder().Clear();
         game ??= new Game(output, 1024, 768);
         foreach (string line in lines)
-            game.Step(line);
+            game.Step(line, frames);
         return output.ToString();
     }
 

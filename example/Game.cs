@@ -47,7 +47,7 @@ public class Game
                 ((GUIStyle)field.GetValue(menu)).name = field.Name;
         }
 
-        foreach (Component component in Components(false))
+        foreach (Component component in Components())
             Call(component, "Start");
         Frame();
         Print();
@@ -93,13 +93,13 @@ public class Game
     void Frame(params Event[] events)
     {
         Time.time += 1f / 60f;
-        foreach (Component component in Components(true))
+        foreach (Component component in Components())
             Call(component, "Update");
         foreach (Event e in events.Prepend(new Event { type = EventType.Layout }).Append(new Event { type = EventType.Repaint })) {
             if (e.type == EventType.Repaint)
                 GUI.drawn.Clear();
             Event.current = e;
-            foreach (Component component in Components(true))
+            foreach (Component component in Components())
                 Call(component, "OnGUI");
         }
         if (Application.openedURL != null)
@@ -107,9 +107,10 @@ public class Game
         Application.openedURL = null;
     }
 
-    static List<Component> Components(bool activeOnly)
+    // The components of the active objects, as they stand when the call begins.
+    static List<Component> Components()
     {
-        return GameObject.all.Where(go => go.active || !activeOnly).SelectMany(go => go.components).ToList();
+        return GameObject.all.Where(go => go.active).SelectMany(go => go.components).ToList();
     }
 
     static void Call(Component component, string method)
@@ -131,7 +132,7 @@ public class Game
         foreach (GUI.Control control in GUI.drawn)
             output.WriteLine("  " + control);
         output.WriteLine("active: " + string.Join(", ", GameObject.all.Where(go => go.active).Select(go => go.name + " " + Position(go))));
-        foreach (AudioSource source in Components(true).OfType<AudioSource>().Where(s => s.isPlaying))
+        foreach (AudioSource source in Components().OfType<AudioSource>().Where(s => s.isPlaying))
             output.WriteLine("playing: " + source.clip.name + " at volume " + source.volume);
     }
 }

@@ -530,26 +530,26 @@ using UnityEngine;
 				
 	 			
 				GUI.Label(new Rect( 5*kf_comp, 110*kf_comp, 75*kf_comp, 18*kf_comp),"Choose \na car",NudeText);
-				// Each car button also rebinds cCtr by scene object name, so SaveTrek and the
-				// sound toggle act on the chosen car.
+				// Each car button also rebinds cCtr to that car's controller, so SaveTrek and the
+				// sound toggle act on the chosen car, even while a race left it inactive.
 				if(GUI.Button(new Rect( 90*kf_comp, 100*kf_comp, 70*kf_comp, 45*kf_comp), Bicon2 )) {
 					choosenCar=3;
-					cCtr = GameObject.Find("Gablota").GetComponent<CarController>();
+					cCtr = avaliableCars[choosenCar-1].GetComponent<CarController>();
 				};
 	 			
 				if(GUI.Button(new Rect( 170*kf_comp, 100*kf_comp, 70*kf_comp, 45*kf_comp), Bicon4 )) {
 					choosenCar=1;
-					cCtr = GameObject.Find("Renault").GetComponent<CarController>();
+					cCtr = avaliableCars[choosenCar-1].GetComponent<CarController>();
 				};
 	 	 
 				if(GUI.Button(new Rect( 250*kf_comp, 100*kf_comp, 70*kf_comp, 45*kf_comp),Bicon3 )) {
 					choosenCar=2;
-					cCtr = GameObject.Find("Car4").GetComponent<CarController>();
+					cCtr = avaliableCars[choosenCar-1].GetComponent<CarController>();
 				};
 	
 				if(GUI.Button(new Rect( 330*kf_comp, 100*kf_comp, 70*kf_comp, 45*kf_comp),Bicon )) {
 					choosenCar=4;
-					cCtr = GameObject.Find("audi").GetComponent<CarController>();
+					cCtr = avaliableCars[choosenCar-1].GetComponent<CarController>();
 				};
 	 			
 				GUI.color = new Color(1f, 1f, 1f, 1f);

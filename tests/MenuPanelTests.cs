@@ -49,6 +49,13 @@ public class MenuPanelTests : Start
             Assert.Contains("\"Turn on sound\"", Run(""));
             Car(name).sound_on = true;
         }
+        Run("click New Game");
+        Menu.GameStatus = 2;
+        Menu.mainMenu = true;
+        Run("", "click Bicon4");
+        Assert.Equal(1, Menu.choosenCar);
+        Menu.avaliableCars[0].GetComponent<CarController>().sound_on = false;
+        Assert.Contains("\"Turn on sound\"", Run(""));
     }
 
     [Fact]

@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return all.Find(go => go.name == name);
+            return all.Find(go => go.active && go.name == name);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

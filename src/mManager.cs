@@ -166,7 +166,7 @@ using UnityEngine;
 		void SaveTrek() {
 			
 			string path = "savedData.bak";
-			StreamWriter strmWriter = new StreamWriter(path);
+			using (StreamWriter strmWriter = new StreamWriter(path)) {
 				strmWriter.WriteLine(choosenCar);
 				strmWriter.WriteLine(cCtr.diveInto);
 				strmWriter.WriteLine(cCtr.lastCrossed);
@@ -245,9 +245,9 @@ using UnityEngine;
 				strmWriter.WriteLine(cCmr.camera.transform.rotation.eulerAngles.y);
 				strmWriter.WriteLine(cCmr.current_point); 
 	
-				// Writes 40 track points backwards from current_point down to current_point - 39.
-				// This needs current_point to be at least 39 and inside trassa_points.
-				for (int i=cCmr.current_point;i>cCmr.current_point-40;i--) { 
+				// Writes up to 40 track points backwards from current_point down to current_point - 39,
+				// stopping at point 0. This needs current_point to be inside trassa_points.
+				for (int i=cCmr.current_point;i>cCmr.current_point-40 && i>=0;i--) { 
 					strmWriter.WriteLine(cCmr.trassa_points[i]); 
 				};			
 				
@@ -255,6 +255,7 @@ using UnityEngine;
 			
 			strmWriter.Flush();
 			strmWriter.Close();
+			}
 	    }
 
 

@@ -67,8 +67,10 @@ public class MenuFlowTests : Start
         Assert.False(File.Exists("savedData.bak"));
     }
 
-    [Fact]
-    public void EscapeDialogQuitSavesTheRaceInSaveTreksOrder()
+    [Theory]
+    [InlineData(45)]
+    [InlineData(5)]
+    public void EscapeDialogQuitSavesTheRaceInSaveTreksOrder(int cameraPoint)
     {
         Run("click Bicon4", "click New Game");
         Menu.GameStatus = 9;
@@ -87,14 +89,14 @@ public class MenuFlowTests : Start
         CarCamera camera = GameObject.Find("Main Camera").GetComponent<CarCamera>();
         camera.transform.position = new Vector3(7f, 8f, 9f);
         camera.transform.rotation = new Quaternion(0f, 1f, 0f, 0f);
-        camera.current_point = 45;
+        camera.current_point = cameraPoint;
         camera.trassa_points = Enumerable.Range(0, 50).Select(i => i * 0.5f).ToArray();
 
         Assert.EndsWith(Quit, Run("key Escape", "click Quit"));
         string[] expected = "1 True 3 0 0 0 0.5 0 0 0 0 False 0 0 False 0 False 0 0 0 41 0 5 0 100 0 0 0.25 False 120 7".Split(' ')
             .Append((Time.time - 0.25f).ToString())
-            .Concat("1 2 3 0 180 0 1 4 5 6 0 0 180 0 1 0 0 7 8 9 180 45".Split(' '))
-            .Concat(Enumerable.Range(6, 40).Reverse().Select(i => (i * 0.5f).ToString())).ToArray();
+            .Concat("1 2 3 0 180 0 1 4 5 6 0 0 180 0 1 0 0 7 8 9 180".Split(' ')).Append(cameraPoint.ToString())
+            .Concat(Enumerable.Range(0, cameraPoint + 1).Reverse().Take(40).Select(i => (i * 0.5f).ToString())).ToArray();
         Assert.Equal(expected, File.ReadAllLines("savedData.bak"));
     }
 

@@ -118,6 +118,9 @@ using UnityEngine;
 	    	// results6.tr.
 	    	StreamReader streamReader = new StreamReader(final_file);
 	       	if (streamReader != null) {
+	       		Array.Clear(rNames, 0, rNames.Length);
+	       		Array.Clear(rTimes, 0, rTimes.Length);
+	       		Array.Clear(rPoints, 0, rPoints.Length);
 	       		// j counts lines read. Each record is three lines in a fixed order: name, time,
 	       		// points. j++ / 3 uses j before the increment, so j = 0, 1, 2 all write slot 0,
 	       		// and j = 3, 4, 5 write slot 1.

@@ -4,7 +4,7 @@ using UnityEngine;
 public class SndContr : MonoBehaviour
 {
     public AudioClip bgr_music;
-    private CarCamera car_;
+    private CarCamera carCamera;
     private AudioSource bgrSource;
     public bool sound_on = true;
 
@@ -31,17 +31,17 @@ public class SndContr : MonoBehaviour
     {
         bgrSource = CreateAudioSource(bgr_music);
         bgrSource.volume = 0.1f;
-        // CarCamera must be on this same GameObject, or car_ stays null and Update throws.
-        car_ = GetComponent(typeof(CarCamera)) as CarCamera;
+        // CarCamera must be on this same GameObject, or carCamera stays null and Update throws.
+        carCamera = GetComponent(typeof(CarCamera)) as CarCamera;
     }
 
     void Update()
     {
-        if (car_.sound_on == false && bgrSource.volume > 0f)
+        if (carCamera.sound_on == false && bgrSource.volume > 0f)
             bgrSource.volume = 0f;
         // Restoring only below 0.05 leaves any level from 0.05 up untouched; after a mute it snaps
         // back to 0.1.
-        if (car_.sound_on == true && bgrSource.volume < 0.05f)
+        if (carCamera.sound_on == true && bgrSource.volume < 0.05f)
             bgrSource.volume = 0.1f;
     }
 }

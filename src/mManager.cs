@@ -438,14 +438,14 @@ using UnityEngine;
 				};
 				
 				//results
-				int fRuns=(int) (15*kf_comp);
-				int fColumns=(int) (68*kf_comp);
+				int rowLeft=(int) (15*kf_comp);
+				int rowTop=(int) (68*kf_comp);
 				// Only the first 10 of the up to 100 loaded records are displayed.
 				for (int i = 0; i < 10; i++) {						
-					GUI.Box(new Rect(fRuns, fColumns, 140*kf_comp, 20*kf_comp),rNames[i],IntText);
-					GUI.Box(new Rect(fRuns+145*kf_comp, fColumns, 65*kf_comp, 20*kf_comp),rTimes[i].ToString() ,IntText);  
-					GUI.Box(new Rect(fRuns+215*kf_comp, fColumns, 45*kf_comp, 20*kf_comp),rPoints[i].ToString(),IntText);
-					fColumns+=(int) (24*kf_comp);
+					GUI.Box(new Rect(rowLeft, rowTop, 140*kf_comp, 20*kf_comp),rNames[i],IntText);
+					GUI.Box(new Rect(rowLeft+145*kf_comp, rowTop, 65*kf_comp, 20*kf_comp),rTimes[i].ToString() ,IntText);  
+					GUI.Box(new Rect(rowLeft+215*kf_comp, rowTop, 45*kf_comp, 20*kf_comp),rPoints[i].ToString(),IntText);
+					rowTop+=(int) (24*kf_comp);
 				};				
 	
 				GUI.color = new Color(1f, 0.8f, 0.6f, 1f);
@@ -477,26 +477,26 @@ using UnityEngine;
 								IntText.normal.textColor = new Color(0.9f, 1, 1, 1);
 									GUI.Box(new Rect(0, 0,  430*kf_comp, 340*kf_comp),"SETTINGS");
 				
-				int fRunsA=(int)(30*kf_comp);
-				GUI.Label(new Rect( 10*kf_comp, fRunsA-2, 164*kf_comp, 30*kf_comp),"Currently choosen track",NudeText); 
+				int settingsTop=(int)(30*kf_comp);
+				GUI.Label(new Rect( 10*kf_comp, settingsTop-2, 164*kf_comp, 30*kf_comp),"Currently choosen track",NudeText); 
 				IntText.normal.textColor = Color.blue;
-				int chCl=0;
+				int shownTrack=0;
 				// The stored track index and the number shown differ. colorElement 4, 5 shows 1,
 				// 2; 0, 1 shows 5, 6; 2, 3 stays 3, 4 (shown as 3, 4); 6, 7 shows 7, 8. This is
 				// the inverse of the mapping used by the track buttons below.
 				if (colorElement==4 || colorElement==5) {
-					chCl=colorElement-3;
+					shownTrack=colorElement-3;
 				} else {
 					if (colorElement < 2) {
-						chCl=colorElement+5;} else {
-						chCl=colorElement+1;
+						shownTrack=colorElement+5;} else {
+						shownTrack=colorElement+1;
 						};
 					};
-				GUI.Box(new Rect( 190*kf_comp, fRunsA+2, 18*kf_comp, 18*kf_comp),chCl.ToString(),IntText);
-				fRunsA+=(int) (25*kf_comp);
-				GUI.Label(new Rect( 10*kf_comp, fRunsA+3, 120*kf_comp, 30*kf_comp),"Range of tracks",NudeText);
-				fRunsA+=(int) (20*kf_comp);
-				int leftRuns=(int) (135*kf_comp);
+				GUI.Box(new Rect( 190*kf_comp, settingsTop+2, 18*kf_comp, 18*kf_comp),shownTrack.ToString(),IntText);
+				settingsTop+=(int) (25*kf_comp);
+				GUI.Label(new Rect( 10*kf_comp, settingsTop+3, 120*kf_comp, 30*kf_comp),"Range of tracks",NudeText);
+				settingsTop+=(int) (20*kf_comp);
+				int trackButtonLeft=(int) (135*kf_comp);
 				GUI.color = new Color(1f, 1f, 1f, 1f);
 	 
 				for (int i = 0; i < 8; i++) { 
@@ -505,28 +505,28 @@ using UnityEngine;
 				// on button 8.
 				GUI.color = new Color(0.03f+i/32f, 1f-i/18f,  0.03f+i/32f, 1f);
 				float size_kf=kf_comp>0.6f?kf_comp:kf_comp*0.9f;
-				int iT;
-				// Button i stores colorElement iT: i 0, 1 give 4, 5; i 4, 5 give 0, 1; the rest
+				int trackIndex;
+				// Button i stores colorElement trackIndex: i 0, 1 give 4, 5; i 4, 5 give 0, 1; the rest
 				// stay unchanged. Button label i + 1 therefore matches the number shown above for
 				// that track.
 				if (i==4 || i==5) {
-					iT=i-4;
+					trackIndex=i-4;
 				} else {
 					if (i < 2) {
-						iT=i+4;} else { 
-						iT=i;}
+						trackIndex=i+4;} else { 
+						trackIndex=i;}
 				};
 				// Above kf_comp 0.6, a default-style button and an IntText button are drawn on the
 				// same rectangle. Because of the || short-circuit, the second is skipped in a pass
 				// where the first reports a click. At 0.6 or below, only the IntText button
 				// exists.
-				if ((kf_comp>0.6f && GUI.Button(new Rect (leftRuns, fRunsA-15*kf_comp, 32*size_kf, 32*size_kf),(i+1).ToString()))
-					|| GUI.Button(new Rect (leftRuns, fRunsA-15*kf_comp, 32*size_kf, 32*size_kf),(i+1).ToString(),IntText)) {
+				if ((kf_comp>0.6f && GUI.Button(new Rect (trackButtonLeft, settingsTop-15*kf_comp, 32*size_kf, 32*size_kf),(i+1).ToString()))
+					|| GUI.Button(new Rect (trackButtonLeft, settingsTop-15*kf_comp, 32*size_kf, 32*size_kf),(i+1).ToString(),IntText)) {
 						isPrizeVisible = false;
-					    colorElement=iT;
+					    colorElement=trackIndex;
 						rsl_table();
 				};
-				leftRuns+=(int) (36f*size_kf);
+				trackButtonLeft+=(int) (36f*size_kf);
 				} ; 
 				
 				GUI.color = new Color(1f, 1f, 1f, 1f);

@@ -95,7 +95,7 @@ using UnityEngine;
 		public int colorElement=5;
 		private int curPage = 1;
 		public int choosenCar=3;
-		private int choosenUFO_=1;
+		private int previousUFO=1;
 		public int choosenUFO=1;
 		public int looserUFO=4;
 		private bool isPrizeVisible = true;
@@ -318,10 +318,10 @@ using UnityEngine;
 				// extra width and height. 1024x768 gives (224 + 268) / 200 = 2, so the size is 2*2
 				// + 12 = 16. 800x500 gives 12. On smaller screens the division truncates toward
 				// zero down to -199, so 640x480 still gives 12.
-				int mnSize=(sWidth-800+(sHeight-500))/200*2+12;
-				IntText3.fontSize=mnSize ;
+				int storyFontSize=(sWidth-800+(sHeight-500))/200*2+12;
+				IntText3.fontSize=storyFontSize ;
 				GUI.BeginGroup(new Rect( sWidth/2-375*kf_comp,  sHeight/2-250*kf_comp, 750*kf_comp, 500*kf_comp)); 
-				int leftShift=450;
+				int prizeLabelWidth=450;
 				GUI.Box(new Rect( 0f, 4f, 750*kf_comp, 80*kf_comp),string.Empty);
 	
 				GUI.Label(new Rect( 6f*kf_comp, 10f*kf_comp, (750)*kf_comp, 30*kf_comp),BigLet,BigLett); 
@@ -349,49 +349,49 @@ using UnityEngine;
 					 	
 					   
 					// Each of the eight tracks, colorElement 0..7, awards a different technology.
-					// leftShift widens the label to fit the text.
+					// prizeLabelWidth fits the label to its text.
 					switch (colorElement) {
 					case 0: {
-						leftShift=350;
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"Antigravity engine ",NudeText);
+						prizeLabelWidth=350;
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"Antigravity engine ",NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),antig);
 					break;
 					}
 					case 1: {
-						leftShift=350;
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"Fusion reactor" ,NudeText);
+						prizeLabelWidth=350;
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"Fusion reactor" ,NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),termoj);
 					break;
 					}
 					case 2: {
-						leftShift=400;
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"Planet climate controller" ,NudeText);
+						prizeLabelWidth=400;
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"Planet climate controller" ,NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),klimat);
 					break;
 					}
 					case 3: {
-						leftShift=690;
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"Protective coating against UV radiation (a significant increase in life expectancy)",NudeText);
+						prizeLabelWidth=690;
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"Protective coating against UV radiation (a significant increase in life expectancy)",NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),ultraf);
 					break;
 					}
 					case 4: {
-						leftShift=748;
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"'Anti-Hitler': finds people with the extremely dangerous to society destructive potential. Corrects their identity",NudeText);
+						prizeLabelWidth=748;
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"'Anti-Hitler': finds people with the extremely dangerous to society destructive potential. Corrects their identity",NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),antihit);
 					break;
 					}
 					case 5: {
-						leftShift=400;
+						prizeLabelWidth=400;
 						
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"Quantum teleportation module",NudeText);
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"Quantum teleportation module",NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),teleport);
 						
 					break;
 					}
 					case 6:	{
-						leftShift=480;
-						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, leftShift*kf_comp, 16*kf_comp),"Reader of the information field of the earth",NudeText);
+						prizeLabelWidth=480;
+						GUI.Label(new Rect( 3*kf_comp, 63*kf_comp, prizeLabelWidth*kf_comp, 16*kf_comp),"Reader of the information field of the earth",NudeText);
 						GUI.Box(new Rect(4f*kf_comp, 4*kf_comp, 108*kf_comp, 58*kf_comp),infof);
 					break;
 					}
@@ -583,7 +583,7 @@ using UnityEngine;
 				
 				// The selection is snapshot before the buttons, so a change made in this pass can
 				// be detected.
-				choosenUFO_=choosenUFO;
+				previousUFO=choosenUFO;
 				if(GUI.Button(new Rect( 90*kf_comp, 275*kf_comp, 70*kf_comp, 45*kf_comp), UFO4 )) {
 					choosenUFO=1;
 				};
@@ -599,10 +599,10 @@ using UnityEngine;
 				};		
 	 
 				if (cCtr.T_G.Length>0) {
-					if (choosenUFO_!=choosenUFO) {
+					if (previousUFO!=choosenUFO) {
 					// The previously selected UFO is moved to a fixed parking position when
 					// another one is chosen.
-					cCtr.T_G[choosenUFO_-1].transform.position=new Vector3(0f, 18.25f, 21.2f);
+					cCtr.T_G[previousUFO-1].transform.position=new Vector3(0f, 18.25f, 21.2f);
 					};
 				};
 	 			

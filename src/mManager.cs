@@ -131,7 +131,7 @@ using UnityEngine;
 					// The arrays hold 100 slots, so a file with more than 100 records would index
 					// past the end.
 					if (j % 3 == 0) {
-						rNames[j++ / 3]  = Convert.ToString(streamReader.ReadLine());
+						rNames[j++ / 3]  = streamReader.ReadLine();
 					};
 					if (j % 3 == 1) {
 						string tStr=streamReader.ReadLine();
@@ -456,16 +456,14 @@ using UnityEngine;
 					if(GUI.Button(new Rect( 16*kf_comp, 306*kf_comp, 150*kf_comp, 32*kf_comp),"Turn off sound",IntText )) {
 						cCmr.sound_on = false;
 						for (int i = 0; i < avaliableCars.Length; i++) {
-							CarController c = avaliableCars[i].GetComponent<CarController>();
-							c.sound_on=false;
+							avaliableCars[i].GetComponent<CarController>().sound_on=false;
 						}
 					};				
 				} else {
 				if(GUI.Button(new Rect(  16*kf_comp, 306*kf_comp, 150*kf_comp, 32*kf_comp),"Turn on sound",IntText )) {
 					cCmr.sound_on = true;
 						for (int i = 0; i < avaliableCars.Length; i++) {
-							CarController c = avaliableCars[i].GetComponent<CarController>();
-							c.sound_on=true;
+							avaliableCars[i].GetComponent<CarController>().sound_on=true;
 						};
 					};					
 	 			};
